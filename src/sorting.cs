@@ -1,0 +1,30 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class sorting : MonoBehaviour {
+	//if need new sorting order -> selected = true;
+	public bool selected;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		//sort layers
+		float pos = transform.position.y*2;
+		// Example: y=2 gives order 8 and y=-2 gives 4. Selected adds 10 for this frame only.
+		if (pos > 0) {
+			pos = 12 - pos;
+		}
+		if (pos < 0){
+			pos *=-1;
+		}
+		if (selected) {
+			pos+=10;
+		}
+		 
+		GetComponent<SpriteRenderer>().sortingOrder =(int)pos;
+		selected = false;
+	}
+}
