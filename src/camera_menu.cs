@@ -35,8 +35,7 @@ public class camera_menu : MonoBehaviour {
 	}
 	
 	public void SetPage(int c_page){
-		// This only starts the slide in the right direction; page itself is not changed here, so
-		// the target stays at the old page.
+		// Starts the slide in the right direction and makes c_page the target.
 		if (c_page>page){
 			enab=true;
 			direct=0;
@@ -47,6 +46,7 @@ public class camera_menu : MonoBehaviour {
 			direct=1;
 			pos.x=0;
 		}
+		page=c_page;
 	}
 	void setPos(){
 		transform.position=new Vector3(distant*page,transform.position.y,transform.position.z);

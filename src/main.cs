@@ -574,6 +574,7 @@ public class main : MonoBehaviour {
 		
 		count_b=0;
 		
+		next_rateme++;
 		if (next_rateme>20 && PlayerPrefs.GetInt("rateme")==0){
 			next_rateme=0;
 			rateme.SetActive(true);
