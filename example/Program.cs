@@ -86,6 +86,12 @@ public static class Program {
 		return g;
 	}
 
+	static page_butt Arrow(string name, float x, GameObject cam) {
+		page_butt arrow = Button(name, x, 0.6f, cam).AddComponent<page_butt>();
+		arrow.CameraObject = cam;
+		return arrow;
+	}
+
 	static GameObject MainCamera() {
 		GameObject cam = Make("Main Camera", 0, 0);
 		cam.transform.position = new Vector3(0, 0, -10);
@@ -99,9 +105,8 @@ public static class Program {
 		slide.distant = 10;
 		slide.max_page = 4;
 		slide.speed = 0.05f;
-		Button("right", 4, 0.6f, cam).AddComponent<page_butt>().rigth = true;
-		Button("left", -4, 0.6f, cam).AddComponent<page_butt>().left = true;
-		foreach (page_butt arrow in UnityEngine.Object.FindObjectsOfType<page_butt>()) arrow.CameraObject = cam;
+		Arrow("right", 4, cam).rigth = true;
+		Arrow("left", -4, cam).left = true;
 		volumeControl volume = Button("volume", 4, -3.5f, cam).AddComponent<volumeControl>();
 		volume.OnSprite = new Sprite("sound_on");
 		volume.off = new Sprite("sound_off");
