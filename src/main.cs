@@ -209,12 +209,11 @@ public class main : MonoBehaviour {
 					if (tx+fx>6){tx=6-fx;}
 					if (ty-fy<-7){ty=-8+fy;}
 				}
-				if (tx<-9){tx=-9;}
-				if (ty>10){ty=10;}
+				if (tx<-6){tx=-6;}
+				if (ty>8){ty=8;}
 				
 				// A drop is rejected if any cell coincides with a cell of another piece. Pieces
-				// that were sent back to the tray still have count set but zeroed offsets, so
-				// their stale x,y can still block.
+				// that were sent back to the tray have count 0, so they block nothing.
 				for (int j=1; j<count_b+1; j++) {
 					if (id!=j){
 						for (int i=0; i<blok[id].count; i++) {
@@ -257,6 +256,7 @@ public class main : MonoBehaviour {
 							blok[id].el[i].x=0;
 							blok[id].el[i].y=0;
 						}
+						blok[id].count=0;
 					}
 				}else{
 					blok[id].obj.transform.position=new Vector3(blok[id].x,blok[id].y,0);
@@ -281,6 +281,7 @@ public class main : MonoBehaviour {
 							blok[id].el[i].x=0;
 							blok[id].el[i].y=0;
 						}
+						blok[id].count=0;
 					}
 				}				
 				

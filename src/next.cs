@@ -13,7 +13,7 @@ public class next : MonoBehaviour {
 	void Update () {
 		Vector3 mouse=Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		if (Input.GetMouseButtonDown(0)){
-			RaycastHit2D hit=Physics2D.Raycast(mouse,-Vector2.up);
+			RaycastHit2D hit=Physics2D.Raycast(mouse,Vector3.forward);
 			if (hit.collider!=null){
 				if (hit.collider.gameObject==gameObject){
 					GameObject.Find("grid").GetComponent<main>().level();

@@ -13,13 +13,8 @@ public class sorting : MonoBehaviour {
 	void Update () {
 		//sort layers
 		float pos = transform.position.y*2;
-		// Example: y=2 gives order 8 and y=-2 gives 4. Selected adds 10 for this frame only.
-		if (pos > 0) {
-			pos = 12 - pos;
-		}
-		if (pos < 0){
-			pos *=-1;
-		}
+		// Lower sprites draw in front: y=2 gives order 8 and y=-2 gives 16. Selected adds 10 for this frame only.
+		pos = 12 - pos;
 		if (selected) {
 			pos+=10;
 		}

@@ -109,6 +109,9 @@ public class GameTests {
 		Engine.Pointer(0, 2, true);
 		Program.Wait(0.05f);
 		Assert.Equal(new[] { 16, 18 }, piece.Cast<Transform>().Select(c => c.GetComponent<SpriteRenderer>().sortingOrder));
+		Engine.Pointer(0, -0.5f, true);
+		Program.Wait(0.05f);
+		Assert.Equal(new[] { 21, 23 }, piece.Cast<Transform>().Select(c => c.GetComponent<SpriteRenderer>().sortingOrder));
 	}
 
 	[Fact]
@@ -122,6 +125,17 @@ public class GameTests {
 		Assert.Null(GameObject.Find("2"));
 		Assert.NotNull(GameObject.Find("icon_2"));
 		Assert.Equal(1, game.pole[6, 5]);
+		// Pieces sent back to the tray leave no cell behind, there or on the board.
+		Program.Drag(0, 2, 2, -4);
+		Assert.Null(GameObject.Find("1"));
+		Place(1, 0, 0);
+		Place(2, 1, 1);
+		Program.Drag(0, 2, 1, 3);
+		Program.Drag(1, 3, 0, 3);
+		Assert.Equal(2, game.pole[6, 5]);
+		// A drop beyond the top left corner is kept on the board's array.
+		Place(1, -9, 9);
+		Assert.Equal(1, game.pole[0, 1]);
 	}
 
 	[Fact]
@@ -152,6 +166,8 @@ public class GameTests {
 		main m = Open(1);
 		SolveLevel1();
 		Program.Wait(4.5f);
+		Program.Tap(0, 3);
+		Assert.NotNull(GameObject.Find("DIALOG"));
 		Program.Tap(0, -2);
 		Assert.Null(GameObject.Find("DIALOG"));
 		Assert.Equal(2, m.loadlevel);

@@ -8,8 +8,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 up { get { return new Vector2(0, 1); } }
-		public static Vector2 operator -(Vector2 v) { return new Vector2(-v.x, -v.y); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 	}
 
