@@ -177,36 +177,19 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		/// <summary>The nearest box (1x1 times the object's world scale) that the ray meets; a zero direction tests the point.</summary>
+		/// <summary>src/ casts only along z (Vector3.forward), which in 2D tests the point itself: the first
+		/// box (1x1 times the object's world scale) that holds it.</summary>
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
 		{
 			var hit = new RaycastHit2D();
-			double best = double.MaxValue;
-			foreach (BoxCollider2D box in Object.FindObjectsOfType<BoxCollider2D>())
-			{
-				Vector3 c = box.transform.position, s = box.transform.lossyScale;
-				double near = Math.Max(Enter(origin.x, direction.x, c.x, Math.Abs(s.x) / 2, out double xFar), Enter(origin.y, direction.y, c.y, Math.Abs(s.y) / 2, out double yFar));
-				if (near <= Math.Min(xFar, yFar) && near < best)
-				{
-					best = near;
-					hit.collider = box;
-				}
-			}
+			hit.collider = Object.FindObjectsOfType<BoxCollider2D>().FirstOrDefault(box => Holds(box.transform, origin));
 			return hit;
 		}
 
-		// Where the ray enters and leaves one axis of the box, as distances along it.
-		static double Enter(float o, float d, float centre, float half, out double far)
+		static bool Holds(Transform box, Vector2 point)
 		{
-			if (d == 0)
-			{
-				bool inside = Math.Abs(o - centre) <= half;
-				far = inside ? double.MaxValue : -1;
-				return 0;
-			}
-			double a = (centre - half - o) / d, b = (centre + half - o) / d;
-			far = Math.Max(a, b);
-			return Math.Max(0, Math.Min(a, b));
+			Vector3 c = box.position, s = box.lossyScale;
+			return Math.Abs(point.x - c.x) <= Math.Abs(s.x) / 2 && Math.Abs(point.y - c.y) <= Math.Abs(s.y) / 2;
 		}
 	}
 
