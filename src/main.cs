@@ -37,7 +37,7 @@ public class main : MonoBehaviour {
 	private bool push;
 	private int id;
 	
-	private Vector3 oldxy;
+	private Vector3 grab_offset;
 
 	private int count_b;
 
@@ -121,11 +121,11 @@ public class main : MonoBehaviour {
 		game.pole=new int[14,18];
 		for (int i=1; i<20; i++) {
 			for (int j=0; j<blok[i].count; j++) {
-				int yyy=(int)blok[i].x+blok[i].el[j].x;
-				int zzz=(int)blok[i].y-blok[i].el[j].y;
-				yyy+=6;
-				zzz=zzz*-1-8+16;
-				game.pole[yyy,zzz]=blok[i].id;
+				int col=(int)blok[i].x+blok[i].el[j].x;
+				int row=(int)blok[i].y-blok[i].el[j].y;
+				col+=6;
+				row=8-row;
+				game.pole[col,row]=blok[i].id;
 			}
 		}
 		if (debug) {
@@ -145,7 +145,7 @@ public class main : MonoBehaviour {
 			
 			if (hit.collider!=null && !push){
 				push=true;
-				bool withCode=false;
+				bool fromTray=false;
 				if (hit.collider.name!="hint"){
 					// Dragged pieces are named by their bare id, so this parse succeeds. Tray
 					// icons are named "icon_N", so id stays 0 and the sixth character (index 5) is
@@ -155,17 +155,17 @@ public class main : MonoBehaviour {
 						int.TryParse(hit.transform.parent.name[5].ToString(),out id);
 						if (id>0){
 							createBlok(id);
-							// This offset is overwritten below on the same press, because withCode
+							// This offset is overwritten below on the same press, because fromTray
 							// forces the value computed from the piece's size.
-							oldxy=new Vector3(icon[id].x-mouse.x,icon[id].y-mouse.y-3,0);
-							withCode=true;
+							grab_offset=new Vector3(icon[id].x-mouse.x,icon[id].y-mouse.y-3,0);
+							fromTray=true;
 						}
 					}
 				}
 				
 				
 				if (id>0){
-					oldxy=new Vector3(blok[id].x-mouse.x,blok[id].y-mouse.y,0);
+					grab_offset=new Vector3(blok[id].x-mouse.x,blok[id].y-mouse.y,0);
 					
 					icon[id].show=false;
 					sortIcon();
@@ -176,10 +176,10 @@ public class main : MonoBehaviour {
 						if (maxY<blok[id].el[i].y){maxY=blok[id].el[i].y;}
 						if (maxX<blok[id].el[i].x){maxX=blok[id].el[i].x;}
 					}
-					if (withCode){
+					if (fromTray){
 						// A piece taken from the tray hangs centred horizontally and below the
 						// pointer, so the finger does not cover it.
-						oldxy=new Vector3(-maxX/2f,maxY+1,0);
+						grab_offset=new Vector3(-maxX/2f,maxY+1,0);
 					}
 					
 					foreach(Transform a in blok[id].obj.transform){
@@ -193,21 +193,21 @@ public class main : MonoBehaviour {
 			push=false;
 			
 			if (id>0) {
-				bool pole=true;
+				bool fits=true;
 				// On release the piece snaps to the nearest whole cell and is clamped so its right
 				// edge stays at or before x=6 and its bottom edge stays at or above y=-8.
 				int tx=Mathf.RoundToInt(blok[id].obj.transform.position.x);
 				int ty=Mathf.RoundToInt(blok[id].obj.transform.position.y);
 				
-				int fx=0;
-				int fy=0;
+				int maxX=0;
+				int maxY=0;
 				for (int i=0; i<blok[id].count; i++) {
 					int xc=blok[id].el[i].x;
 					int yc=blok[id].el[i].y;
-					if (fx<xc){fx=xc;}
-					if (fy<yc){fy=yc;}
-					if (tx+fx>6){tx=6-fx;}
-					if (ty-fy<-7){ty=-8+fy;}
+					if (maxX<xc){maxX=xc;}
+					if (maxY<yc){maxY=yc;}
+					if (tx+maxX>6){tx=6-maxX;}
+					if (ty-maxY<-7){ty=-8+maxY;}
 				}
 				if (tx<-6){tx=-6;}
 				if (ty>8){ty=8;}
@@ -223,14 +223,14 @@ public class main : MonoBehaviour {
 								int xx2=(int)blok[j].x+blok[j].el[r].x;
 								int yy2=(int)blok[j].y-blok[j].el[r].y;
 								if (xx==xx2 && yy==yy2){
-									pole=false;
+									fits=false;
 								}
 							}
 						}
 					}
 				}
-				print(pole);
-				if (pole){
+				print(fits);
+				if (fits){
 					blok[id].x=tx;
 					blok[id].y=ty;
 				
@@ -239,13 +239,13 @@ public class main : MonoBehaviour {
 						a.GetComponent<Animator>().SetBool("out",true);
 						AudioSource.PlayClipAtPoint(a_out[Random.Range(0,a_out.Length)],Vector3.zero);
 					}
-					float fyy=0;
+					float lowest=0;
 					for (int i=0; i<blok[id].count; i++) {
-						if (fyy<blok[id].el[i].y){fyy=blok[id].el[i].y;}
+						if (lowest<blok[id].el[i].y){lowest=blok[id].el[i].y;}
 					}
 					// A valid drop whose bottom edge falls below y=-3 lands in the tray area, so
 					// the piece returns to the tray instead of staying placed.
-					if (ty+fyy*-1<-3){
+					if (ty+lowest*-1<-3){
 						DestroyObject(blok[id].obj);
 						icon[id].show=true;
 						sortIcon();
@@ -265,14 +265,14 @@ public class main : MonoBehaviour {
 						a.GetComponent<Animator>().SetBool("out",true);
 						AudioSource.PlayClipAtPoint(a_out[Random.Range(0,a_out.Length)],Vector3.zero);
 					}
-					float fyy=0;
+					float lowest=0;
 					for (int i=0; i<blok[id].count; i++) {
-						if (fyy<blok[id].el[i].y){fyy=blok[id].el[i].y;}
+						if (lowest<blok[id].el[i].y){lowest=blok[id].el[i].y;}
 					}
-					print (blok[id].y+fyy*-1);
+					print (blok[id].y+lowest*-1);
 					// A rejected drop with its bottom edge above y=-3 sends the piece back to the
 					// tray. A rejected drop in the tray area leaves it at its previous position.
-					if (ty+fyy*-1>-3){
+					if (ty+lowest*-1>-3){
 						DestroyObject(blok[id].obj);
 						icon[id].show=true;
 						sortIcon();
@@ -290,13 +290,13 @@ public class main : MonoBehaviour {
 			// counts as solved when every one of the pw*ph cells is non-zero.
 			int gx=6-pw/2;
 			int gy=5-ph/2;
-			int ssg=0;
+			int filled=0;
 			for (int xx=gx+1; xx<gx+pw+1; xx++) {
 				for (int yy=gy+1; yy<gy+ph+1; yy++) {
-					if (game.pole[xx,yy]>0){ssg++;}
+					if (game.pole[xx,yy]>0){filled++;}
 				}
 			}
-			if (ssg==pw*ph && pw>0 && ph>0){
+			if (filled==pw*ph && pw>0 && ph>0){
 				// pw and ph are zeroed so the completion block runs only once per level.
 				pw=0;
 				ph=0;
@@ -322,7 +322,7 @@ public class main : MonoBehaviour {
 		}
 		if (id>0){
 			Vector3 mouse=cam.camera.ScreenToWorldPoint(Input.mousePosition);
-			blok[id].obj.transform.position=new Vector3(mouse.x,mouse.y,0)+oldxy;
+			blok[id].obj.transform.position=new Vector3(mouse.x,mouse.y,0)+grab_offset;
 			foreach(Transform a in blok[id].obj.transform){
 				a.GetComponent<sorting>().selected=true;
 			}
