@@ -354,29 +354,29 @@ public class main : MonoBehaviour {
 	public void hint(){
 		if (edit){
 			next_full=20;
-			int iid=0;
-			int g=0;
+			int hintId=0;
+			int tries=0;
 			// Picks a random piece that has no hint currently showing, and gives up after 100
 			// tries with -1, which matches no icon.
-			while (iid==0) {
-				g++;
-				if (g>100){iid=-1;break;}
-				iid=Random.Range(1,count_b+1);
-				if (GameObject.Find(iid.ToString()+"_hint")!=null){
-					iid=0;
+			while (hintId==0) {
+				tries++;
+				if (tries>100){hintId=-1;break;}
+				hintId=Random.Range(1,count_b+1);
+				if (GameObject.Find(hintId.ToString()+"_hint")!=null){
+					hintId=0;
 				}
 			}
 			
 			int gx=6-pw/2;
 			int gy=5-ph/2;
 			for (int i=1; i<icon.Length;i++){
-				if (icon[i].id==iid){
+				if (icon[i].id==hintId){
 					float xx=icon[i].hint_x;
 					float yy=icon[i].hint_y;
 					int y_up=0;
 					int y_down=100;
-					GameObject de=new GameObject (iid.ToString()+"_hint");
-					de.transform.parent=transform;
+					GameObject outline=new GameObject (hintId.ToString()+"_hint");
+					outline.transform.parent=transform;
 					
 					for (int j=0; j<icon[i].count; j++) {
 						// y_up is the y of the first cell in column 0, and y_down is the smallest
@@ -394,17 +394,17 @@ public class main : MonoBehaviour {
 					
 					
 					if (need>0){need=0;}
-					de.transform.localPosition=new Vector3(xx+gx,yy-need-gy-1,0);
+					outline.transform.localPosition=new Vector3(xx+gx,yy-need-gy-1,0);
 					for (int j=0; j<icon[i].count; j++) {
-						GameObject deo=new GameObject ("obj");
-						deo.transform.parent=de.transform;
-						deo.AddComponent<SpriteRenderer>().sprite=key_egypt;
-						deo.transform.localPosition=new Vector3(icon[i].el[j].x,icon[i].el[j].y*-1,0);
-						deo.GetComponent<SpriteRenderer>().sortingOrder=15;
-						deo.GetComponent<SpriteRenderer>().color=new Color32(255,255,255,100);
-						deo.gameObject.AddComponent<Animator>().runtimeAnimatorController=anim_hint;
+						GameObject cell=new GameObject ("obj");
+						cell.transform.parent=outline.transform;
+						cell.AddComponent<SpriteRenderer>().sprite=key_egypt;
+						cell.transform.localPosition=new Vector3(icon[i].el[j].x,icon[i].el[j].y*-1,0);
+						cell.GetComponent<SpriteRenderer>().sortingOrder=15;
+						cell.GetComponent<SpriteRenderer>().color=new Color32(255,255,255,100);
+						cell.AddComponent<Animator>().runtimeAnimatorController=anim_hint;
 					}
-					DestroyObject(GameObject.Find(iid.ToString()+"_hint"),1.9f);
+					DestroyObject(GameObject.Find(hintId.ToString()+"_hint"),1.9f);
 				}
 			}
 		}
@@ -413,95 +413,95 @@ public class main : MonoBehaviour {
 	/// <summary>
 	/// This check clamps differently from the drop code (x at least -5, y up to 7).
 	/// </summary>
-	bool test(int idd){
-		bool testi=true;
-		int xx=(int)blok[idd].x;
-		int yy=(int)blok[idd].y;
-		int ffx=0;
-		int ffy=0;
-		for (int i=0; i<blok[idd].count; i++) {
-			int xc=blok[idd].el[i].x;
-			int yc=blok[idd].el[i].y;
+	bool test(int pieceId){
+		bool fits=true;
+		int xx=(int)blok[pieceId].x;
+		int yy=(int)blok[pieceId].y;
+		int maxX=0;
+		int maxY=0;
+		for (int i=0; i<blok[pieceId].count; i++) {
+			int xc=blok[pieceId].el[i].x;
+			int yc=blok[pieceId].el[i].y;
 			yc*=-1;
-			if (ffx<xc){ffx=xc;}
-			if (ffy<yc){ffy=yc;}
-			if (xx+ffx>6){xx=6-ffx;}
-			if (yy+ffy<-7){yy=-7+ffy;}
+			if (maxX<xc){maxX=xc;}
+			if (maxY<yc){maxY=yc;}
+			if (xx+maxX>6){xx=6-maxX;}
+			if (yy+maxY<-7){yy=-7+maxY;}
 		}
 		if (xx<-5){xx=-5;}
 		if (yy>7){yy=7;}
 		
 		for (int j=1; j<count_b+1; j++) {
-			if (idd!=j){
-				for (int i=0; i<blok[idd].count; i++) {
-					int xx1=xx+blok[idd].el[i].x;
-					int yy1=yy-blok[idd].el[i].y;
+			if (pieceId!=j){
+				for (int i=0; i<blok[pieceId].count; i++) {
+					int xx1=xx+blok[pieceId].el[i].x;
+					int yy1=yy-blok[pieceId].el[i].y;
 					for (int r=0; r<blok[j].count; r++) {
 						int xx2=(int)blok[j].x+blok[j].el[r].x;
 						int yy2=(int)blok[j].y-blok[j].el[r].y;
 						if (xx1==xx2 && yy1==yy2){
-							testi=false;
+							fits=false;
 						}
 					}
 				}
 			}
 		}
-		return testi;
+		return fits;
 	}
 	
 	/// <summary>
 	/// Tray version of the overlap check. sortIcon uses it to find a free spot for each icon.
 	/// </summary>
-	bool test_icon(int idd){
-		bool testi=true;
-		int xx=(int)icon[idd].x;
-		int yy=(int)icon[idd].y;
-		int ffx=0;
-		int ffy=0;
-		for (int i=0; i<icon[idd].count; i++) {
-			int xc=icon[idd].el[i].x;
-			int yc=icon[idd].el[i].y;
+	bool test_icon(int pieceId){
+		bool fits=true;
+		int xx=(int)icon[pieceId].x;
+		int yy=(int)icon[pieceId].y;
+		int maxX=0;
+		int maxY=0;
+		for (int i=0; i<icon[pieceId].count; i++) {
+			int xc=icon[pieceId].el[i].x;
+			int yc=icon[pieceId].el[i].y;
 			yc*=-1;
-			if (ffx<xc){ffx=xc;}
-			if (ffy<yc){ffy=yc;}
-			if (xx+ffx>6){xx=6-ffx;}
-			if (yy+ffy<-7){yy=-7+ffy;}
+			if (maxX<xc){maxX=xc;}
+			if (maxY<yc){maxY=yc;}
+			if (xx+maxX>6){xx=6-maxX;}
+			if (yy+maxY<-7){yy=-7+maxY;}
 		}
 		if (xx<-5){xx=-5;}
 		if (yy>7){yy=7;}
 		
 		for (int j=1; j<count_b+1; j++) {
-			if (idd!=j){
-				for (int i=0; i<icon[idd].count; i++) {
-					int xx1=xx+icon[idd].el[i].x;
-					int yy1=yy-icon[idd].el[i].y;
+			if (pieceId!=j){
+				for (int i=0; i<icon[pieceId].count; i++) {
+					int xx1=xx+icon[pieceId].el[i].x;
+					int yy1=yy-icon[pieceId].el[i].y;
 					for (int r=0; r<icon[j].count; r++) {
 						int xx2=(int)icon[j].x+icon[j].el[r].x;
 						int yy2=(int)icon[j].y-icon[j].el[r].y;
 						if (xx1==xx2 && yy1==yy2){
-							testi=false;
+							fits=false;
 						}
 					}
 				}
 			}
 		}
-		return testi;
+		return fits;
 	}
 	
-	public void createBlok(int idd){
+	public void createBlok(int pieceId){
 		for (int i=0; i<icon.Length; i++) {
-			if (icon[i].id==idd){
-				blok[i].id=idd;
+			if (icon[i].id==pieceId){
+				blok[i].id=pieceId;
 				blok[i].x=icon[i].x;
 				blok[i].y=icon[i].y;
-				blok[i].obj=new GameObject(idd.ToString());
+				blok[i].obj=new GameObject(pieceId.ToString());
 				blok[i].count=icon[i].count;
 				for (int j=0; j<icon[i].count; j++) {
 					blok[i].el[j].x=icon[i].el[j].x;
 					blok[i].el[j].y=icon[i].el[j].y;
 					GameObject ob=new GameObject("obj");
 					ob.transform.parent=blok[i].obj.transform;
-					ob.AddComponent<SpriteRenderer>().sprite=sp_block[idd-1];
+					ob.AddComponent<SpriteRenderer>().sprite=sp_block[pieceId-1];
 					ob.transform.localPosition=new Vector3(icon[i].el[j].x,icon[i].el[j].y*-1,0);
 					ob.AddComponent<BoxCollider2D>();
 					ob.AddComponent<sorting>();
