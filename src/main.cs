@@ -48,7 +48,7 @@ public class main : MonoBehaviour {
 	bool edit=true;
 	public Font arial;
 	public Material fontmat;
-	string backPath;
+	string levelPath;
 	public int loadlevel;
 
 	public GameObject cam;
@@ -286,7 +286,7 @@ public class main : MonoBehaviour {
 				}				
 				
 			}
-			// The board is centred on column 6 and row 5, the same origin LoadBack uses. The level
+			// The board is centred on column 6 and row 5, the same origin LoadLevelFile uses. The level
 			// counts as solved when every one of the pw*ph cells is non-zero.
 			int gx=6-pw/2;
 			int gy=5-ph/2;
@@ -342,7 +342,7 @@ public class main : MonoBehaviour {
 	
 	public IEnumerator randomRun(Transform obj,int i){
 		yield return new WaitForSeconds(Random.Range(0f,1f));
-		GameObject part=Instantiate(particeles,obj.transform.position,new Quaternion()) as GameObject;
+		GameObject part=Instantiate(particeles,obj.position,new Quaternion()) as GameObject;
 		part.GetComponent<AudioSource>().clip=a_ballom[Random.Range(0,a_ballom.Length)];
 		part.GetComponent<AudioSource>().Play();
 		DestroyObject(obj.gameObject);
@@ -553,25 +553,22 @@ public class main : MonoBehaviour {
 		
 		if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			backPath = "file://"+Application.dataPath+"/StreamingAssets/"+loadlevel.ToString()+".txt";
+			levelPath = "file://"+Application.dataPath+"/StreamingAssets/"+loadlevel.ToString()+".txt";
 		}
 		else if (Application.platform == RuntimePlatform.Android)
 		{ 	
-			backPath = "jar:file://" + Application.dataPath + "!/assets/"+loadlevel.ToString()+".txt";
+			levelPath = "jar:file://" + Application.dataPath + "!/assets/"+loadlevel.ToString()+".txt";
 		}
 		else
 			return;
-		StartCoroutine(LoadBack(backPath));
+		StartCoroutine(LoadLevelFile(levelPath));
 	}
 
 	
-	IEnumerator LoadBack(string path){
-		WWW backWWW = new WWW(path);
-		yield return backWWW;
-		string word=backWWW.text.ToString();
-		
-		
-		string[] level=word.Split('\n');
+	IEnumerator LoadLevelFile(string path){
+		WWW levelFile = new WWW(path);
+		yield return levelFile;
+		string[] lines=levelFile.text.Split('\n');
 		
 		count_b=0;
 		
@@ -601,15 +598,12 @@ public class main : MonoBehaviour {
 		
 		// Each line is "?i?x?y" with single digits at indexes 1, 3 and 5 (a cell of piece i), or
 		// "WxH" giving the board size. Lines are told apart by whether index 1 is 'x'.
-		foreach (string s in level){
+		foreach (string s in lines){
 			if (s.Trim()!=string.Empty) {
 				if (s[1].ToString()!="x"){
-					int i=1;
-					int xx=0;
-					int yy=0;
-					i=int.Parse(s[1].ToString());
-					xx=int.Parse(s[3].ToString());
-					yy=int.Parse(s[5].ToString());
+					int i=int.Parse(s[1].ToString());
+					int xx=int.Parse(s[3].ToString());
+					int yy=int.Parse(s[5].ToString());
 					// The first cell read sets the hint position. A coordinate of 0 counts as
 					// unset, so a later cell can replace it.
 					if (icon[i].hint_x==0){icon[i].hint_x=xx;}
@@ -642,7 +636,7 @@ public class main : MonoBehaviour {
 							GameObject ob=new GameObject("g_"+xx.ToString()+"x"+yy.ToString());
 							ob.AddComponent<SpriteRenderer>().sprite=grid;
 							ob.GetComponent<SpriteRenderer>().sortingOrder=-1;
-							ob.transform.parent=this.gameObject.transform;
+							ob.transform.parent=transform;
 							ob.transform.localPosition=new Vector3(xx,yy*-1,0);
 						}
 					}
@@ -671,7 +665,6 @@ public class main : MonoBehaviour {
 				ob.AddComponent<SpriteRenderer>().sprite=sp_block[i-1];
 				ob.transform.localPosition=new Vector3(icon[i].el[j].x,icon[i].el[j].y*-1,0);
 				ob.AddComponent<BoxCollider2D>();
-				ob.transform.localPosition=new Vector3(icon[i].el[j].x,icon[i].el[j].y*-1,0);
 
 				// Updated on each cell, so after the loop it uses the largest y, which rests the
 				// icon on row -8.

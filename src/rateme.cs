@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The rate-me button. Tapping it records the answer so LoadBack stops offering the prompt, then
+/// The rate-me button. Tapping it records the answer so LoadLevelFile stops offering the prompt, then
 /// opens the url.
 /// </summary>
 public class rateme : MonoBehaviour {
