@@ -77,7 +77,7 @@ public class main : MonoBehaviour {
 		// Slot 0 gets no el array, so every loop over pieces starts at 1.
 		blok=new block[20];
 		icon=new block[20];
-		for (int i=1; i<20; i++) {
+		for (int i=1; i<blok.Length; i++) {
 			blok[i].el=new el[20];
 			icon[i].el=new el[20];
 		}
@@ -119,7 +119,7 @@ public class main : MonoBehaviour {
 		// The board is rebuilt from placed pieces every frame. A cell at world (x,y) lands at
 		// pole[x+6, 8-y]; for example world (-2,3) maps to pole[4,5].
 		game.pole=new int[14,18];
-		for (int i=1; i<20; i++) {
+		for (int i=1; i<blok.Length; i++) {
 			for (int j=0; j<blok[i].count; j++) {
 				int col=(int)blok[i].x+blok[i].el[j].x;
 				int row=(int)blok[i].y-blok[i].el[j].y;
@@ -542,7 +542,7 @@ public class main : MonoBehaviour {
 				DestroyObject(GameObject.Find("g_"+i.ToString()+"x"+j.ToString()));
 			}
 		}
-		for (int i=0; i<20; i++) {
+		for (int i=0; i<icon.Length; i++) {
 			Destroy(icon[i].obj);
 		}
 		edit=true;
@@ -590,7 +590,7 @@ public class main : MonoBehaviour {
 		}
 		blok=new block[20];
 		icon=new block[20];
-		for (int i=1; i<20; i++) {
+		for (int i=1; i<blok.Length; i++) {
 			blok[i].el=new el[20];
 			icon[i].el=new el[20];
 		}
