@@ -7,15 +7,14 @@ public class level_butt : MonoBehaviour {
 	void Start () {
 		GetComponent<SpriteRenderer>().color = new Color32 (255, 255, 255, 100);
 		tm = text.GetComponent<TextMesh>();
-		int l = 0;
 		// Saved state 1 gives an opaque sprite with black text and 2 a dimmer one with blue text.
 		// Any other value keeps the faded alpha 100.
-		l = PlayerPrefs.GetInt("level_"+level.ToString());
-		if (l == 1){
+		int state = PlayerPrefs.GetInt("level_"+level.ToString());
+		if (state == 1){
 			GetComponent<SpriteRenderer>().color = new Color32 (255, 255, 255, 255);
 			tm.color = new Color32 (0, 0, 0, 255);
 		}
-		if (l == 2){
+		if (state == 2){
 			GetComponent<SpriteRenderer>().color = new Color32 (255, 255, 255, 180);
 			tm.color = new Color32 (34, 185, 255, 255);
 		}
