@@ -6,7 +6,7 @@ public static class ValraTiaPanel
 	/// Looked up once on first use of the class. Find skips inactive objects, so "ValraTia" must be
 	/// active then.
 	/// </summary>
-	private static GameObject P = GameObject.Find("ValraTia");
+	private static GameObject panel = GameObject.Find("ValraTia");
 	private static bool show = true;	
 	public static bool isConnection = true;
 	private static bool first = true;
@@ -16,7 +16,7 @@ public static class ValraTiaPanel
 
 	public static void Show(int _param = 0, string _scene_return = "")
 	{
-		P.SetActive(true);
+		panel.SetActive(true);
 		show = true;
 
 		scene_return = _scene_return;
@@ -24,15 +24,15 @@ public static class ValraTiaPanel
 		if (!isConnection)
 		{
 			isConnection = true;
-			P.GetComponent<valratia>().LoadConfig();
+			panel.GetComponent<valratia>().LoadConfig();
 		}
 		param = _param;
-		P.GetComponent<valratia>().setSpriteExit();
+		panel.GetComponent<valratia>().setSpriteExit();
 	}
 	
 	public static void Hide()
 	{
-		P.SetActive(false);
+		panel.SetActive(false);
 		show = false;
 		first = false;
 		// Param 1 quits. Otherwise a non-empty return scene is loaded.

@@ -12,14 +12,14 @@ public class sorting : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		//sort layers
-		float pos = transform.position.y*2;
+		float order = transform.position.y*2;
 		// Lower sprites draw in front: y=2 gives order 8 and y=-2 gives 16. Selected adds 10 for this frame only.
-		pos = 12 - pos;
+		order = 12 - order;
 		if (selected) {
-			pos+=10;
+			order+=10;
 		}
 		 
-		GetComponent<SpriteRenderer>().sortingOrder =(int)pos;
+		GetComponent<SpriteRenderer>().sortingOrder =(int)order;
 		selected = false;
 	}
 }
