@@ -303,8 +303,8 @@ public class main : MonoBehaviour {
 				Invoke ("compl",4);
 				Invoke ("pop_baloom",2);
 				edit=false;
-				GameObject z=Instantiate (fx,new Vector3(-0.7f,0.7f,0),new Quaternion()) as GameObject;
-				DestroyObject(z,3f);
+				GameObject effect=Instantiate (fx,new Vector3(-0.7f,0.7f,0),new Quaternion()) as GameObject;
+				DestroyObject(effect,3f);
 				PlayerPrefs.SetInt("level_"+loadlevel.ToString(),1);
 				// Level progress values: 1 means finished and 2 means unlocked. An already
 				// finished next level is not downgraded.
